@@ -49,6 +49,20 @@ namespace UnityEngine
             public bool endOfFrame;
         }
 
+        /// <summary>Back to a player that has loaded nothing, for a test of its own.</summary>
+        public static void Reset()
+        {
+            objects.Clear();
+            toAwake.Clear();
+            toStart.Clear();
+            invocations.Clear();
+            routines.Clear();
+            pendingScene = activeScene = null;
+            time = 0;
+            frame = 0;
+            quit = false;
+        }
+
         internal static void Added(MonoBehaviour mb)
         {
             if (building)
