@@ -111,7 +111,7 @@ public class FBSocial : MonoBehaviour
 		FB.ShareLink(
 			new System.Uri("https://developers.facebook.com/"),
 			"Can you beat me?!",
-			"I'm on level " + PlayerPrefs.GetInt ("level", 0) + "; I have " + PlayerPrefs.GetInt("heart", 0) + " Hearts, " + PlayerPrefs.GetInt("coin", 0) + " Coins, " + PlayerPrefs.GetInt("star", 0) + " Stars, " + PlayerPrefs.GetInt("moon", 0) + " Moons.",
+			"I'm on level " + PlayerPrefs.GetInt ("level", 0) + "; I have " + PlayerPrefs.GetInt("heart", 5) + " Hearts, " + PlayerPrefs.GetInt("coin", 0) + " Coins, " + PlayerPrefs.GetInt("star", 0) + " Stars, " + PlayerPrefs.GetInt("moon", 0) + " Moons.",
 			callback: ShareCallback
 		);
 	}

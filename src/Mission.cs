@@ -294,7 +294,7 @@ public class Mission : MonoBehaviour {
 				PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) + 10);
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("mission4Claimed", 1);
 				PlayerPrefs.SetInt ("mission4Claimable", 0);
@@ -332,7 +332,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("mission4Claimed", 1);
 				PlayerPrefs.SetInt ("mission4Claimable", 0);
@@ -379,7 +379,7 @@ public class Mission : MonoBehaviour {
 			StartCoroutine (Info ("+10 Exp."));
 			if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 				PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-				PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+				PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 			}
 			PlayerPrefs.SetInt ("mission4Claimed", 1);
 			PlayerPrefs.SetInt ("mission4Claimable", 0);
@@ -424,11 +424,11 @@ public class Mission : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("mission0Claimable", 0) == 1) {
 				PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) + 10);
 				StartCoroutine (Info ("+10 Exp."));
-				// Over 199 experience rolls into one more level. The stored value is computed as
-				// 200 minus the total, exactly as written here and in every other reward path.
+				// Over 199 experience rolls into one more level, which keeps the remainder: the total
+				// minus 200, here and in every other reward path.
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("mission0Claimed", 1);
 				PlayerPrefs.SetInt ("mission0Claimable", 0);
@@ -452,7 +452,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("mission1Claimed", 1);
 				PlayerPrefs.SetInt ("mission1Claimable", 0);
@@ -474,7 +474,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("mission2Claimed", 1);
 				PlayerPrefs.SetInt ("mission2Claimable", 0);
@@ -496,7 +496,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("mission3Claimed", 1);
 				PlayerPrefs.SetInt ("mission3Claimable", 0);
@@ -532,7 +532,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("mission5Claimed", 1);
 				PlayerPrefs.SetInt ("mission5Claimable", 0);
@@ -632,7 +632,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetString ("daily0", System.DateTime.Now.Date.ToString ());
 				dailyMissionButton [0].interactable = false;
@@ -649,7 +649,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetString ("daily1", System.DateTime.Now.Date.ToString ());
 				dailyMissionButton [1].interactable = false;
@@ -666,7 +666,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetString ("daily2", System.DateTime.Now.Date.ToString ());
 				dailyMissionButton [2].interactable = false;
@@ -684,7 +684,7 @@ public class Mission : MonoBehaviour {
 					StartCoroutine (Info1 ("+10 Exp."));
 					if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 						PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-						PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+						PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 					}
 					PlayerPrefs.SetString ("daily3", System.DateTime.Now.Date.ToString ());
 					dailyMissionButton [3].interactable = false;
@@ -705,7 +705,7 @@ public class Mission : MonoBehaviour {
 					StartCoroutine (Info1 ("+10 Exp."));
 					if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 						PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-						PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+						PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 					}
 					PlayerPrefs.SetString ("daily4", System.DateTime.Now.Date.ToString ());
 					dailyMissionButton [4].interactable = false;
@@ -726,7 +726,7 @@ public class Mission : MonoBehaviour {
 					StartCoroutine (Info1 ("+10 Exp."));
 					if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 						PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-						PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+						PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 					}
 					PlayerPrefs.SetString ("daily5", System.DateTime.Now.Date.ToString ());
 					dailyMissionButton [5].interactable = false;
@@ -747,7 +747,7 @@ public class Mission : MonoBehaviour {
 					StartCoroutine (Info1 ("+10 Exp."));
 					if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 						PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-						PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+						PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 					}
 					PlayerPrefs.SetString ("daily6", System.DateTime.Now.Date.ToString ());
 					dailyMissionButton [6].interactable = false;
@@ -767,7 +767,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("daily7Claimable", 0);
 				dailyMissionButton [7].interactable = false;
@@ -784,7 +784,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("daily8Claimable", 0);
 				dailyMissionButton [8].interactable = false;
@@ -801,7 +801,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetInt ("daily9Claimable", 0);
 				dailyMissionButton [9].interactable = false;
@@ -821,7 +821,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetString ("daily10", System.DateTime.Now.Date.ToString ());
 				dailyMissionButton [10].interactable = false;
@@ -841,7 +841,7 @@ public class Mission : MonoBehaviour {
 				StartCoroutine (Info1 ("+10 Exp."));
 				if (PlayerPrefs.GetInt ("exp", 0) > 199) {
 					PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level", 0) + 1);
-					PlayerPrefs.SetInt ("exp", 200 - PlayerPrefs.GetInt ("exp", 0));
+					PlayerPrefs.SetInt ("exp", PlayerPrefs.GetInt ("exp", 0) - 200);
 				}
 				PlayerPrefs.SetString ("daily11", System.DateTime.Now.Date.ToString ());
 				dailyMissionButton [11].interactable = false;
