@@ -200,6 +200,7 @@ public static class Player
             InputField i => "input \"" + i.text + "\"",
             RawImage r => (r.texture == null ? "no texture" : r.texture.ToString()) + ", uvRect " + r.uvRect,
             Image i => "sprite " + (i.sprite == null ? "none" : i.sprite.name),
+            GameObject g when g.destroyed => "destroyed",
             GameObject g => (g.activeSelf ? "active" : "inactive") + (g.GetComponentInChildren<Text>() is Text t ? " \"" + t.text + "\"" : ""),
             _ => null,
         };

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -58,19 +59,23 @@ public sealed class Session : IDisposable
     public static object CallPrivate(object target, string name, params object[] args) =>
         target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
 
-    /// <summary>Every static field of the program back to its value at start: defaults first, then
-    /// each type's static initializers again.</summary>
+    static Dictionary<FieldInfo, object> atStart;
+
+    /// <summary>Every static field of the program back to its value at start, as read before the
+    /// first test ran anything.</summary>
     static void ResetStatics()
     {
-        foreach (Type type in typeof(Player).Assembly.GetTypes())
+        if (atStart == null)
         {
-            if (type.IsGenericTypeDefinition || type.IsDefined(typeof(CompilerGeneratedAttribute)))
-                continue;
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!field.IsLiteral && !field.IsInitOnly)
-                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
+            atStart = new Dictionary<FieldInfo, object>();
+            foreach (Type type in typeof(Player).Assembly.GetTypes())
+                if (!type.IsGenericTypeDefinition && !type.IsDefined(typeof(CompilerGeneratedAttribute)))
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!field.IsLiteral && !field.IsInitOnly)
+                            atStart[field] = field.GetValue(null);
         }
+        foreach (var (field, value) in atStart)
+            field.SetValue(null, value);
     }
 
     public void Dispose()
