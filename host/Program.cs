@@ -193,7 +193,7 @@ public static class Player
     {
         string shown = value switch
         {
-            Text t => "\"" + t.text + "\"" + (t.color != Text.defaultColor ? " (" + t.color + ")" : ""),
+            Text t => "\"" + t.text.Replace("\n", "\\n") + "\"" + (t.color != Text.defaultColor ? " (" + t.color + ")" : ""),
             Button b => b.interactable ? "unlocked" : "locked",
             Canvas c => c.enabled ? "on" : "off",
             Slider s => s.value.ToString(CultureInfo.InvariantCulture) + " / " + s.maxValue.ToString(CultureInfo.InvariantCulture),

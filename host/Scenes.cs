@@ -15,7 +15,7 @@ public static class Scenes
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioSource>();
         var musicBox = new GameObject("MusicBox");
-        musicBox.AddComponent<AudioSource>();
+        musicBox.AddComponent<AudioSource>().clip = new AudioClip { name = "MusicBox.music" };
         musicBox.AddComponent<Destroyal>();
 
         switch (scene)
