@@ -54,6 +54,9 @@ public class mainMenu : MonoBehaviour
 
     void Start()
     {
+        // A game left from its paused intro would otherwise leave the menu's time standing.
+        Time.timeScale = 1;
+
         // On reloads, the scene's own musicBox is destroyed and ads are not loaded again. Load
         // sets the flag back so the next menu entry counts as first.
         if (!firstRun)

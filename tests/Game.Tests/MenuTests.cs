@@ -127,7 +127,7 @@ public class MenuTests
         Assert.Equal(1, Session.Int("mission3Claimable"));
         Assert.Equal(1, Session.Int("daily2Met"));
         Assert.Contains("local player  650", board);
-        s.Run("set mainMenu.cheatText yuyuexp150", "click mainMenu.Cheat");
+        s.Run("set mainMenu.cheatText yuyulevel1", "click mainMenu.Cheat", "set mainMenu.cheatText yuyuexp-50", "click mainMenu.Cheat");
         Assert.Contains("local player  800", s.Run("click mainMenu.Leaderboard"));
     }
 
@@ -176,5 +176,13 @@ public class MenuTests
         Assert.DoesNotContain("shown", rebuilt);
         Assert.Contains("destroyed", rebuilt);
         Assert.Contains("banner YOUR_BANNER_AD_UNIT_ID (320x50) loaded", rebuilt);
+    }
+
+    [Fact]
+    public void LeavingAGameFromItsIntroLeavesTheMenuRunning()
+    {
+        using var s = new Session("Menu");
+        s.Run("click mainMenu.Load Mini1", "click Mini1.Back", "click mainMenu.OnTryPress 3", "wait 3");
+        Assert.Equal("", s.Get<mainMenu>().infoText1.text);
     }
 }
