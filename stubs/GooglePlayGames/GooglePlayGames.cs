@@ -157,12 +157,6 @@ namespace GooglePlayGames.OurUtils
 {
     public static class Logger
     {
-        public static bool DebugLogEnabled = false;
-
-        public static void d(string msg)
-        {
-            if (DebugLogEnabled)
-                UnityEngine.Debug.Log(msg);
-        }
+        public static void d(string msg) => UnityEngine.Debug.Log(msg);
     }
 }

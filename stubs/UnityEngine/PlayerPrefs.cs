@@ -1,5 +1,6 @@
 // Stand-in for Unity's PlayerPrefs: saved in a file, so progress survives a restart of the player.
-// Each line of the file is "I" or "S", a tab, the key, a tab and the value.
+// Each line of the file is "I" or "S", a tab, the key, a tab and the value; a newline in a string
+// is kept as a space.
 using System.Collections.Generic;
 using System.IO;
 

@@ -29,13 +29,12 @@ namespace UnityEngine
         public static Color red => new Color(1, 0, 0);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
         public static Color black => new Color(0, 0, 0);
-        public static Color white => new Color(1, 1, 1);
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
         public override bool Equals(object o) => o is Color c && c == this;
         public override int GetHashCode() => (r, g, b, a).GetHashCode();
         public override string ToString() =>
-            this == red ? "red" : this == yellow ? "yellow" : this == black ? "black" : this == white ? "white" : "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
+            this == red ? "red" : this == yellow ? "yellow" : this == black ? "black" : "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
     }
 
     public struct Rect
@@ -53,9 +52,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
-
-        public static void InitState(int seed) => rng = new System.Random(seed);
+        static readonly System.Random rng = new System.Random();
 
         /// <summary>Leaves out max; gives min when max &lt;= min.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
@@ -155,13 +152,10 @@ namespace UnityEngine
     /// <summary>There is no network here: every request completes at once with an error.</summary>
     public class WWW
     {
-        public readonly string url;
         public string error => "no network";
-        public bool isDone => true;
 
         public WWW(string url)
         {
-            this.url = url;
             Console.WriteLine("WWW " + url + ": " + error);
         }
 
