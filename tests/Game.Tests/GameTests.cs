@@ -132,6 +132,21 @@ public class GameTests
     }
 
     [Theory]
+    [InlineData("Mini4", 20)]
+    [InlineData("Mini6", 10)]
+    public void TheTimerTakesTheLastHeartThenReloadOpensTheShop(string game, double seconds)
+    {
+        using var s = new Session("Menu", ("heart", 1));
+        s.Run("click mainMenu.Load " + game, "click " + game + ".pPlay", "wait " + seconds);
+        Assert.Equal(0, Session.Int("heart", -1));
+        Assert.Equal("Go to Shop", Get<GameObject>(game, "restartButton").GetComponentInChildren<Text>().text);
+        Assert.Contains("interstitial YOUR_INTERSTITIAL_AD_UNIT_ID shown", s.Run("wait 2"));
+        s.Run("click " + game + ".Reload", "show");
+        Assert.Equal("Menu", Engine.activeScene);
+        Assert.True(s.Get<mainMenu>().canvas[6].enabled);
+    }
+
+    [Theory]
     [InlineData("Mini1", "Restart")]
     [InlineData("Mini4", "Reload")]
     [InlineData("Mini6", "Reload")]
