@@ -97,6 +97,8 @@ public class GameTests
     [InlineData("Mini2", 8.5, 9.5)]
     [InlineData("Mini3", 8.5, 9.5)]
     [InlineData("Mini5", 8.5, 9.5)]
+    [InlineData("Mini4", 18.5, 19.5)]
+    [InlineData("Mini6", 8.5, 9.5)]
     public void TheTimerLosesAHeart(string game, double before, double after)
     {
         using var s = new Session(game);
@@ -108,6 +110,8 @@ public class GameTests
         s.Run("wait " + (after - before));
         Assert.Equal(4, Session.Int("heart"));
         Assert.Equal(0, Get<Slider>(game, "timerSlider").value);
+        Assert.Equal("You Lost", Get<Text>(game, "scoreText").text);
+        Assert.True(Get<GameObject>(game, "restartButton").activeSelf);
     }
 
     [Theory]

@@ -120,17 +120,6 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void Mini4TimerLosesAHeartAfterTwentySeconds()
-    {
-        using var s = new Session("Mini4");
-        s.Run("click Mini4.pPlay", "wait 18.5");
-        Assert.Equal(5, Session.Int("heart", 5));
-        s.Run("wait 1");
-        Assert.Equal(4, Session.Int("heart"));
-        Assert.Equal("You Lost", s.Get<Mini4>().scoreText.text);
-    }
-
-    [Fact]
     public void Mini5MakesAllFourKindsOfSeriesWithTheNextTermOnAButton()
     {
         var kinds = new HashSet<string>();
@@ -232,16 +221,5 @@ public class MiniGameTests
         Assert.Equal(n1, m.n[1].text);
         Assert.Equal(n0, m.s[2].text);
         Assert.Equal(new Vector3(500, 100, 0), m.n[1].transform.position);
-    }
-
-    [Fact]
-    public void Mini6TimerLoses()
-    {
-        using var s = new Session("Mini6");
-        s.Run("click Mini6.pPlay", "wait 8.5");
-        Assert.Equal(5, Session.Int("heart", 5));
-        s.Run("wait 1");
-        Assert.Equal(4, Session.Int("heart"));
-        Assert.True(s.Get<Mini6>().restartButton.activeSelf);
     }
 }
