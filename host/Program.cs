@@ -31,6 +31,7 @@ public static class Player
     public static void Start(string scene)
     {
         Engine.sceneBuilder = Scenes.Build;
+        Engine.scenes = Scenes.Names;
         Engine.LoadScene(scene);
         Engine.ApplySceneLoad();
         Console.WriteLine("-- scene " + scene + " --");

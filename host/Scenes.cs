@@ -32,6 +32,11 @@ public static class Scenes
                 Wire(shop, musicBox);
                 menu.canvas[0].enabled = true;
                 mission.Missions.enabled = true;
+                for (int a = 1; a < mission.appea.Length; a++)
+                {
+                    mission.appea[a].SetActive(false);
+                    mission.appea1[a].SetActive(false);
+                }
                 foreach (Button locked in new[] { menu.miniButton, menu.secretButton, menu.mini2Button, menu.mini3Button,
                     menu.mini4Button, menu.mini5Button, menu.mini6Button, menu.secret0Button })
                     locked.interactable = false;

@@ -262,15 +262,15 @@ public class Mini3 : MonoBehaviour
             {
                 case 0:
                     // Button 0 claims the shown result is correct. The comparison uses the stored
-                    // numbers, not the rounded text; for Division both the numerator and the
-                    // denominator must match.
-                    if ((j != Sign.Division && resultant == realAnswer) || (j == Sign.Division && resultant == realAnswer && resultant1 == realAnswer1))
+                    // numbers, not the rounded text; for Division the shown fraction must equal
+                    // the true one, in whatever numbers it is written.
+                    if ((j != Sign.Division && resultant == realAnswer) || (j == Sign.Division && resultant * realAnswer1 == realAnswer * resultant1))
                         _Win();
                     else StartCoroutine(_Lose());
                     break;
                 case 1:
                     // Button 1 claims the shown result is wrong.
-                    if ((j != Sign.Division && resultant != realAnswer) || (j == Sign.Division && (resultant != realAnswer || resultant1 != realAnswer1)))
+                    if ((j != Sign.Division && resultant != realAnswer) || (j == Sign.Division && resultant * realAnswer1 != realAnswer * resultant1))
                         _Win();
                     else StartCoroutine(_Lose());
                     break;

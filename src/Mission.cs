@@ -31,7 +31,7 @@ public class Mission : MonoBehaviour {
 	/// daily mission 10. An empty string means this screen did not start the ad. Every success path
 	/// resets it to "" so a later callback is not credited twice.
 	/// </summary>
-	private string state;
+	private string state = "";
 	private Dictionary<string, object> options;
 
 	/// <summary>

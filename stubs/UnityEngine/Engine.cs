@@ -24,6 +24,8 @@ namespace UnityEngine
 
         /// <summary>Builds the named scene's objects; set by the scene table.</summary>
         public static Action<string> sceneBuilder;
+        /// <summary>The names of the scenes in the build; set by the scene table.</summary>
+        public static string[] scenes = { };
         /// <summary>Seconds of scaled time since the player started.</summary>
         public static double time { get; private set; }
         public static string activeScene { get; private set; }

@@ -9,7 +9,15 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) => Engine.LoadScene(sceneName);
+        /// <summary>A scene that is not in the build is not loaded: an error is logged and the
+        /// current scene stays.</summary>
+        public static void LoadScene(string sceneName)
+        {
+            if (System.Array.IndexOf(Engine.scenes, sceneName) < 0)
+                Debug.LogError("scene " + sceneName + " cannot be loaded: it is not in the build (" + string.Join(", ", Engine.scenes) + ")");
+            else
+                Engine.LoadScene(sceneName);
+        }
 
         public static Scene GetActiveScene() => new Scene { name = Engine.activeScene };
     }

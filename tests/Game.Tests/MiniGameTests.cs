@@ -57,11 +57,13 @@ public class MiniGameTests
         Assert.Equal(10, Session.Int("coin"));
     }
 
-    /// <summary>4 / 8 shown as "= 4" (the Difference case, 4 / 1) is a wrong statement.</summary>
+    /// <summary>4 / 8 shown as "= 4" (the Difference case, 4 / 1) is a wrong statement; shown as
+    /// 4 / 8 or as 1 / 2 it is right.</summary>
     [Theory]
     [InlineData(4, 1, 1)]
     [InlineData(4, 8, 0)]
-    public void Mini3DivisionNeedsBothNumbers(int resultant, int resultant1, int right)
+    [InlineData(1, 2, 0)]
+    public void Mini3DivisionNeedsAnEqualFraction(int resultant, int resultant1, int right)
     {
         foreach (int press in new[] { 0, 1 })
         {

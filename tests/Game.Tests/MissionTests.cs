@@ -230,15 +230,15 @@ public class MissionTests
         Assert.True(m.appea[4].activeSelf);
         Assert.False(m.appea1[0].activeSelf);
         Assert.True(m.appea1[1].activeSelf);
+        Assert.Single(m.appea, e => e.activeSelf);
+        Assert.Single(m.appea1, e => e.activeSelf);
     }
 
     [Fact]
     public void VungleAdWithNoMissionWaitingGivesShopsHeart()
     {
         using var s = new Session("Menu");
-        s.Run("set Ads.useUnity false", "set Ads.useAdColony false", "click Mission.Press 4");
-        Assert.Equal(5, Session.Int("heart", 5));
-        s.Run("click Mission.PlayV4VCAd");
+        s.Run("set Ads.useUnity false", "set Ads.useAdColony false", "click Mission.PlayV4VCAd");
         Assert.Equal(6, Session.Int("heart"));
     }
 }
