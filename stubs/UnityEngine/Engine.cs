@@ -24,7 +24,7 @@ namespace UnityEngine
 
         /// <summary>Builds the named scene's objects; set by the scene table.</summary>
         public static Action<string> sceneBuilder;
-        /// <summary>The names of the scenes in the build; set by the scene table.</summary>
+        /// <summary>The names of the scenes in the build; the player sets them from the scene table.</summary>
         public static string[] scenes = { };
         /// <summary>Seconds of scaled time since the player started.</summary>
         public static double time { get; private set; }
