@@ -2,9 +2,12 @@ public static class Ads
 {
 	static GoogleMobileAds.Api.InterstitialAd interstitial;
 	static GoogleMobileAds.Api.AdRequest request;
+	static GoogleMobileAds.Api.BannerView banner;
 	public static void LoadAds()
 	{
-		GoogleMobileAds.Api.BannerView banner = new GoogleMobileAds.Api.BannerView ("YOUR_BANNER_AD_UNIT_ID", GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
+		if (banner != null)
+			banner.Destroy ();
+		banner = new GoogleMobileAds.Api.BannerView ("YOUR_BANNER_AD_UNIT_ID", GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
 		request = new GoogleMobileAds.Api.AdRequest.Builder().AddTestDevice("SIMULATOR").AddTestDevice("YOUR_TEST_DEVICE_ID").Build();
 		banner.LoadAd(request);
 		interstitial = new GoogleMobileAds.Api.InterstitialAd ("YOUR_INTERSTITIAL_AD_UNIT_ID");
@@ -23,7 +26,7 @@ public static class Ads
 			interstitial.LoadAd (request);
 		} else {
 			// When nothing is loaded, the interstitial is dropped and LoadAds rebuilds it, which
-			// also creates another banner.
+			// also replaces the banner.
 			interstitial.Destroy ();
 			LoadAds ();
 		}

@@ -90,10 +90,12 @@ public class Bonus : MonoBehaviour {
 
 	/// <summary>
 	/// A wrong press only sets lost and does not end the round. The round is judged after level + 1
-	/// presses.
+	/// presses. Presses while the computer still plays its sequence are not taken.
 	/// </summary>
 	public void Validate(int index)
 	{
+		if (IsInvoking ("Computer"))
+			return;
 		Press (index);
 		if (index != order [i])
 			lost = true;

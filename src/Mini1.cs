@@ -131,18 +131,18 @@ public class Mini1 : MonoBehaviour {
         }
         else if (k <= 1 && k > 0)
         {
-            // Only remove values 0 and 1 lead to Lose here; remove 2 has no case. The index passed
-            // on is then used by Lose to read an answer button.
+            // Each remove value leads to Lose. The index -1 tells Lose that no button was
+            // pressed, so it blanks every button but the correct one.
             switch (remove)
             {
                 case 0:
-                    Lose(0);
+                    Lose(-1);
                     break;
                 case 1:
-                    Lose(1);
+                    Lose(-1);
                     break;
-                case 3:
-                    Lose(2);
+                case 2:
+                    Lose(-1);
                     break;
             }
         }
@@ -194,11 +194,11 @@ public class Mini1 : MonoBehaviour {
 
         GenSign();
 
-        // Range with ints excludes the upper bound, so remove is only ever 0 or 1. The case 2
-        // branches below are not reached from here.
-        remove = UnityEngine.Random.Range(0, 2);
+        // Range with ints excludes the upper bound, so remove is 0, 1 or 2: the first number,
+        // the second or the result is hidden.
+        remove = UnityEngine.Random.Range(0, 3);
 
-        // firstNumber falls in 0..i. Multiplication redraws it as 1..i.
+        // firstNumber falls in 0..i. Subtraction and Multiplication redraw it as 1..i.
         firstNumber = UnityEngine.Random.Range(0, i + 1);
 
         switch (sign)
@@ -210,10 +210,10 @@ public class Mini1 : MonoBehaviour {
                 switch (remove)
                 {
                     case 0:
-                        // The correct value goes on button 0 or 1, because Range(0, 2) never picks
-                        // 2. The checks below find which button was filled and fill the other two,
-                        // relying on the buttons starting with empty text.
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + firstNumber;
+                        // The correct value goes on button 0, 1 or 2. The checks below find which
+                        // button was filled and fill the other two, relying on the buttons starting
+                        // with empty text.
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + firstNumber;
                         if (answer[0].text != string.Empty)
                         {
                             // This decoy is second + result. Example: 3 + 4 = 7 shows 4 + 7 = 11
@@ -238,7 +238,7 @@ public class Mini1 : MonoBehaviour {
                         break;
 
                     case 1:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + secondNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + secondNumber;
                         if (answer[0].text != string.Empty)
                         {
                             answer[1].text = string.Empty + (firstNumber + resultNumber);
@@ -259,7 +259,7 @@ public class Mini1 : MonoBehaviour {
                         break;
 
                     case 2:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + resultNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + resultNumber;
                         if (answer[0].text != string.Empty)
                         {
                             answer[1].text = string.Empty + (firstNumber + secondNumber);
@@ -283,15 +283,16 @@ public class Mini1 : MonoBehaviour {
 
             case Sign.Subtraction:
                 // Range(1, firstNumber) keeps secondNumber below firstNumber so the result is
-                // never negative. When firstNumber is 0 or 1, Unity returns the minimum instead,
-                // and the result can be 0 or -1.
+                // never negative. firstNumber is at least 1; when it is 1, Unity returns the
+                // minimum instead, and the result is 0.
+                firstNumber = UnityEngine.Random.Range(1, i + 1);
                 SecondNumber(1, firstNumber);
                 signText.text = "-";
                 resultNumber = firstNumber - secondNumber;
                 switch (remove)
                 {
                     case 0:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + firstNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + firstNumber;
                         if (answer[0].text != string.Empty)
                         {
                             // Example: 9 - 4 = 5 gives the decoy |4 - 5| = 1.
@@ -313,7 +314,7 @@ public class Mini1 : MonoBehaviour {
                         break;
 
                     case 1:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + secondNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + secondNumber;
                         if (answer[0].text != string.Empty)
                         {
                             answer[1].text = string.Empty + Mathf.Abs(firstNumber + resultNumber);
@@ -334,7 +335,7 @@ public class Mini1 : MonoBehaviour {
                         break;
 
                     case 2:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + resultNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + resultNumber;
                         if (answer[0].text != string.Empty)
                         {
                             answer[1].text = string.Empty + Mathf.Abs(firstNumber + secondNumber);
@@ -366,7 +367,7 @@ public class Mini1 : MonoBehaviour {
                 switch (remove)
                 {
                     case 0:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + firstNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + firstNumber;
                         if (answer[0].text != string.Empty)
                         {
                             // Example: 3 x 4 = 12 gives the decoy 4 x 12 = 48.
@@ -388,7 +389,7 @@ public class Mini1 : MonoBehaviour {
                         break;
 
                     case 1:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + secondNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + secondNumber;
                         if (answer[0].text != string.Empty)
                         {
                             answer[1].text = string.Empty + firstNumber * resultNumber;
@@ -409,7 +410,7 @@ public class Mini1 : MonoBehaviour {
                         break;
 
                     case 2:
-                        answer[UnityEngine.Random.Range(0, 2)].text = string.Empty + resultNumber;
+                        answer[UnityEngine.Random.Range(0, 3)].text = string.Empty + resultNumber;
                         if (answer[0].text != string.Empty)
                         {
                             answer[1].text = string.Empty + firstNumber * secondNumber;
@@ -533,12 +534,12 @@ public class Mini1 : MonoBehaviour {
             GameObject.Find("MusicBox").GetComponent<AudioSource>().Play();
             Invoke("Ad", 2f); //ad
         }
-        // After a wrong pick, every button except the correct one is blanked. When the pick was
-        // right, nothing is cleared.
+        // After a wrong pick or a timeout (index -1), every button except the correct one is
+        // blanked. When the pick was right, nothing is cleared.
         switch (remove) // only showing right answer, not others
         {
             case 0:
-                if (answer[index].text == firstNumber.ToString())
+                if (index >= 0 && answer[index].text == firstNumber.ToString())
                 {
 
                 }
@@ -555,7 +556,7 @@ public class Mini1 : MonoBehaviour {
                 break;
 
             case 1:
-                if (answer[index].text == secondNumber.ToString())
+                if (index >= 0 && answer[index].text == secondNumber.ToString())
                 {
 
                 }
@@ -572,7 +573,7 @@ public class Mini1 : MonoBehaviour {
                 break;
 
             case 2:
-                if (answer[index].text == resultNumber.ToString())
+                if (index >= 0 && answer[index].text == resultNumber.ToString())
                 {
 
                 }

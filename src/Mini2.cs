@@ -128,8 +128,13 @@ public class Mini2 : MonoBehaviour
                 r0 = UnityEngine.Random.Range(1, i + 1); // 0 < r0 <= i
                 rn1();
 
-                r2 = UnityEngine.Random.Range(0, i + 1);
-                r3 = UnityEngine.Random.Range(1, i + 1);
+                // The second fraction is redrawn until its value differs from the first, so equal
+                // fractions such as 2/4 and 1/2 never leave both answers wrong.
+                do
+                {
+                    r2 = UnityEngine.Random.Range(0, i + 1);
+                    r3 = UnityEngine.Random.Range(1, i + 1);
+                } while (r0 * r3 == r2 * r1);
                 // Fractions are shown by their integer parts, while Press compares them as float
                 // quotients. Example: 2/4 against 1/3 compares 0.5 with 0.333.
                 a[0].text = (int)r0 + "/" + (int)r1;
@@ -419,7 +424,7 @@ public class Mini2 : MonoBehaviour
         timerSlider.value = 0;
         canPress = false;
         scoreText.text = "You Lost";
-        // ShowIt starts another "-1 Heart" float, so a lost round can show the text twice.
+        // ShowIt floats "-1 Heart" only when no float is running already, as after the last heart.
         Invoke("ShowIt", 0.75f);
         if (PlayerPrefs.GetInt("heart", 5) > 1)
         {
@@ -485,7 +490,8 @@ public class Mini2 : MonoBehaviour
     private void ShowIt()
     {
         winCanvas.enabled = true;
-        StartCoroutine(Info("-1 Heart"));
+        if (infoText.text == string.Empty)
+            StartCoroutine(Info("-1 Heart"));
     }
 
     private void ShowItWin()

@@ -375,7 +375,8 @@ public class Mini3 : MonoBehaviour
     private void ShowIt()
     {
         winCanvas.enabled = true;
-        StartCoroutine(Info("-1 Heart"));
+        if (infoText.text == string.Empty)
+            StartCoroutine(Info("-1 Heart"));
     }
 
     private void ShowItWin()

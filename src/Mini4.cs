@@ -29,7 +29,7 @@ public class Mini4 : MonoBehaviour
     /// </summary>
     private int tempy = -1, tempx = -1;
     public AudioClip winClip, loseClip, clickClip, gameOverClip;
-    private bool canPress = true;
+    private bool canPress = false;
     public Text infoText;
     public void Shop()
     {
@@ -174,6 +174,8 @@ public class Mini4 : MonoBehaviour
     }
     private void Hide()
     {
+        // Presses count only from here on, so no pair is matched during the preview.
+        canPress = true;
         for (int a = 0; a < number.Length; a++)
         {
             number[a].GetComponent<Button>().interactable = true;
@@ -230,7 +232,7 @@ public class Mini4 : MonoBehaviour
         InvokeRepeating("TickTock", 0.01f, 0.01f);
     }
 
-    private void ReLive() { canPress = true; }
+    private void ReLive() { canPress = k > 0; }
 
     public void Press(int index)
     {
@@ -252,7 +254,8 @@ public class Mini4 : MonoBehaviour
             else if (tempx == int.Parse(number[index].GetComponentInChildren<Text>().text))
             {
                 Win();
-                // Blocks presses for j / 2 seconds after a match; ReLive lifts the block.
+                // Blocks presses for j / 2 seconds after a match; ReLive lifts the block unless the
+                // round has ended meanwhile (k is 0 then).
                 canPress = false;
                 Invoke("ReLive", j / 2);
             }
@@ -263,7 +266,8 @@ public class Mini4 : MonoBehaviour
     private void ShowIt()
     {
         winCanvas.enabled = true;
-        StartCoroutine(Info("-1 Heart"));
+        if (infoText.text == string.Empty)
+            StartCoroutine(Info("-1 Heart"));
     }
 
     private void ShowItWin()

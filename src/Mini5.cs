@@ -349,7 +349,8 @@ public class Mini5 : MonoBehaviour
     void ShowIt()
     {
         winCanvas.enabled = true;
-        StartCoroutine(Info("-1 Heart"));
+        if (infoText.text == string.Empty)
+            StartCoroutine(Info("-1 Heart"));
     }
 
     void ShowItWin()

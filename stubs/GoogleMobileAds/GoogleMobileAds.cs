@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): every ad loads at once and
-// each step is printed. An interstitial's Show shows it and uses it up; Destroy drops it.
+// each step is printed. An interstitial's Show shows it and uses it up; Destroy drops an
+// interstitial or takes a banner off the screen.
 using System;
 using System.Collections.Generic;
 
@@ -47,6 +48,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => Console.WriteLine("Ads: banner " + adUnitId + " (" + size + ") loaded at the " + position);
+
+        public void Destroy() => Console.WriteLine("Ads: banner " + adUnitId + " destroyed");
     }
 
     public class InterstitialAd

@@ -163,6 +163,9 @@ namespace UnityEngine
             invocations.RemoveAll(i => i.owner == owner && i.method == method);
         }
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
+            invocations.Exists(i => i.owner == owner && i.method == method);
+
         /// <summary>Runs the coroutine at once up to its first yield.</summary>
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {

@@ -168,6 +168,8 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
+        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
+
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
     }
 }

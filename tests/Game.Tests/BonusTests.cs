@@ -53,6 +53,17 @@ public class BonusTests
     }
 
     [Fact]
+    public void APressWhileTheSequencePlaysIsNotTaken()
+    {
+        using var s = new Session("Bonus");
+        string heard = s.Run("click Bonus.New", "wait 1.2");
+        heard += s.Run("click Bonus.Validate 4", "wait 1");
+        PressBack(s, Heard(heard));
+        Assert.True(s.Get<Bonus>().winCanvas.enabled);
+        Assert.False(s.Get<Bonus>().loseCanvas.enabled);
+    }
+
+    [Fact]
     public void FiveWinsRaiseTheLevelAndContinueStartsThere()
     {
         using var s = new Session("Menu");

@@ -32,8 +32,9 @@ public class GameTests
                 return (v0 > v1) == (m2.question.text == "Which is Bigger?") ? 0 : 1;
             case "Mini3":
                 var m3 = s.Get<Mini3>();
-                bool right = (int)Session.Field(m3, "resultant") == (int)Session.Field(m3, "realAnswer")
-                    && (m3.j != Mini3.Sign.Division || (int)Session.Field(m3, "resultant1") == (int)Session.Field(m3, "realAnswer1"));
+                int shown = (int)Session.Field(m3, "resultant"), real = (int)Session.Field(m3, "realAnswer");
+                bool right = m3.j != Mini3.Sign.Division ? shown == real
+                    : shown * (int)Session.Field(m3, "realAnswer1") == real * (int)Session.Field(m3, "resultant1");
                 return right ? 0 : 1;
             default:
                 var m5 = s.Get<Mini5>();
@@ -41,15 +42,20 @@ public class GameTests
         }
     }
 
+    /// <summary>A button that does not show the right answer, or -1 when all three show it.</summary>
+    static int Wrong(Session s, string game, int right)
+    {
+        Text[] answers = game == "Mini1" ? s.Get<Mini1>().answer : game == "Mini5" ? s.Get<Mini5>().a : null;
+        return answers == null ? 1 - right : Array.FindIndex(answers, 0, 3, t => t.text != answers[right].text);
+    }
+
     /// <summary>A round in play, past the intro, with one right button and one wrong.</summary>
-    static (int right, int wrong) Round(Session s, string game)
+    public static (int right, int wrong) Round(Session s, string game)
     {
         s.Run("click " + game + ".pPlay");
-        int right;
-        while ((right = Right(s, game)) < 0)
-            s.Run("click " + game + ".Reload");
-        Text[] answers = game == "Mini1" ? s.Get<Mini1>().answer : game == "Mini5" ? s.Get<Mini5>().a : null;
-        int wrong = answers == null ? 1 - right : Enumerable.Range(0, 3).First(i => answers[i].text != answers[right].text);
+        int right, wrong;
+        while ((right = Right(s, game)) < 0 || (wrong = Wrong(s, game, right)) < 0)
+            s.Run("click " + game + (game == "Mini1" ? ".Restart" : ".Reload"), "wait 0");
         return (right, wrong);
     }
 

@@ -175,6 +175,7 @@ public class MenuTests
         string rebuilt = s.Run("click Ads.ShowAd");
         Assert.DoesNotContain("shown", rebuilt);
         Assert.Contains("destroyed", rebuilt);
+        Assert.Contains("banner YOUR_BANNER_AD_UNIT_ID destroyed", rebuilt);
         Assert.Contains("banner YOUR_BANNER_AD_UNIT_ID (320x50) loaded", rebuilt);
     }
 

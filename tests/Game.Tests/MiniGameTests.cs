@@ -17,11 +17,50 @@ public class MiniGameTests
         Assert.Equal(1000, m.timerSlider.value);
         s.Run("click Mini1.pPlay", "wait 1");
         Assert.Equal(900, m.timerSlider.value);
+        var (_, wrong) = GameTests.Round(s, "Mini1");
+        m = s.Get<Mini1>();
         string right = m.answer[GameTests.Right(s, "Mini1")].text;
-        int wrong = Enumerable.Range(0, 3).First(i => m.answer[i].text != right);
         s.Run("click Mini1.Press " + wrong);
         Assert.Equal(new[] { right }, m.answer.Take(3).Select(t => t.text).Where(t => t != "").Distinct());
         Assert.Equal("4", m.heartText.text);
+    }
+
+    /// <summary>Any of the three parts is hidden and its value can sit on any button; when the timer
+    /// runs out, only the right answer stays, wherever it sits.</summary>
+    [Fact]
+    public void Mini1HidesEveryPartOnEveryButtonAndTheTimerLeavesOnlyTheAnswer()
+    {
+        using var s = new Session("Mini1");
+        s.Run("click Mini1.pPlay");
+        var hidden = new HashSet<int>();
+        var buttons = new HashSet<int>();
+        for (int round = 0; round < 200; round++)
+        {
+            hidden.Add((int)Session.Field(s.Get<Mini1>(), "remove"));
+            buttons.Add(GameTests.Right(s, "Mini1"));
+            s.Run("click Mini1.Restart", "wait 0");
+        }
+        Assert.Equal(new[] { 0, 1, 2 }, hidden.OrderBy(i => i));
+        Assert.Equal(new[] { 0, 1, 2 }, buttons.OrderBy(i => i));
+        while (GameTests.Right(s, "Mini1") != (int)Session.Field(s.Get<Mini1>(), "remove"))
+            s.Run("click Mini1.Restart", "wait 0");
+        var m = s.Get<Mini1>();
+        string right = m.answer[GameTests.Right(s, "Mini1")].text;
+        s.Run("wait 10.5");
+        Assert.Equal("You Lost", m.scoreText.text);
+        Assert.Equal(new[] { right }, m.answer.Take(3).Select(t => t.text).Where(t => t != "").Distinct());
+    }
+
+    [Fact]
+    public void Mini2NeverDrawsTwoEqualFractions()
+    {
+        using var s = new Session("Mini2");
+        s.Run("set Mini2.J Rational", "click Mini2.pPlay");
+        for (int round = 0; round < 300; round++)
+        {
+            Assert.True(GameTests.Right(s, "Mini2") >= 0, string.Join(" against ", s.Get<Mini2>().a.Take(2).Select(t => t.text)));
+            s.Run("click Mini2.Reload", "set Mini2.J Rational", "wait 0");
+        }
     }
 
     [Theory]
@@ -119,6 +158,37 @@ public class MiniGameTests
         Assert.Equal("?", m.number[pairs[1][0]].GetComponentInChildren<Text>().text);
         Assert.True(m.number[pairs[0][0]].GetComponent<Button>().interactable);
         Assert.Equal(5, Session.Int("heart", 5));
+    }
+
+    /// <summary>A pair matched during the preview does not count; nor does one matched after the
+    /// timer ran out, though the last match blocked presses for a second just before.</summary>
+    [Fact]
+    public void Mini4TakesPressesOnlyBetweenThePreviewAndTheEnd()
+    {
+        using (var s = new Session("Mini4"))
+        {
+            s.Run("click Mini4.pPlay");
+            var m = s.Get<Mini4>();
+            var pairs = Cards(m).Values.ToList();
+            s.Run("click Mini4.Press " + pairs[0][0], "click Mini4.Press " + pairs[0][1], "wait 3.1");
+            foreach (var pair in pairs.Take(5))
+                s.Run("click Mini4.Press " + pair[0], "click Mini4.Press " + pair[1], "wait 1.1");
+            Assert.Equal("", m.scoreText.text);
+        }
+        using (var s = new Session("Mini4"))
+        {
+            s.Run("click Mini4.pPlay");
+            var m = s.Get<Mini4>();
+            var pairs = Cards(m).Values.ToList();
+            s.Run("wait 3.1");
+            foreach (var pair in pairs.Take(4))
+                s.Run("click Mini4.Press " + pair[0], "click Mini4.Press " + pair[1], "wait 1.1");
+            s.Run("wait 11.1", "click Mini4.Press " + pairs[4][0], "click Mini4.Press " + pairs[4][1], "wait 1.2");
+            Assert.Equal("You Lost", m.scoreText.text);
+            s.Run("click Mini4.Press " + pairs[5][0], "click Mini4.Press " + pairs[5][1]);
+            Assert.Equal("You Lost", m.scoreText.text);
+            Assert.Equal(0, Session.Int("coin"));
+        }
     }
 
     [Fact]
