@@ -71,9 +71,7 @@ public class MiniGameTests
     {
         using var s = new Session("Mini2");
         s.Run("set Mini2.J " + kind, "click Mini2.pPlay");
-        int right;
-        while ((right = GameTests.Right(s, "Mini2")) < 0)
-            s.Run("click Mini2.Reload");
+        int right = GameTests.Right(s, "Mini2");
         var m = s.Get<Mini2>();
         Assert.Matches(shown, m.a[0].text);
         Assert.Matches(shown, m.a[1].text);
