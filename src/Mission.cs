@@ -10,7 +10,7 @@ public class Mission : MonoBehaviour {
 	/// The static flag outlives this component, so it survives leaving the scene for a daily
 	/// mission. The next Start sees it and reopens the daily panel.
 	/// </summary>
-	private static bool dailyMissionQ = false;
+	private static bool reopenDailyMissions = false;
 	public GameObject[] appea;
 	public GameObject[] appea1;
 	public Button[] dailyDo;
@@ -241,13 +241,13 @@ public class Mission : MonoBehaviour {
 		}
 		// Invoke defers the switch to the daily canvas by one short delay instead of opening it
 		// inside Start. The flag is cleared right away so the panel reopens only once per trip.
-		if (dailyMissionQ) {
-			Invoke ("Leh", 0.01f);
-			dailyMissionQ = false;
+		if (reopenDailyMissions) {
+			Invoke ("OpenDailyMissions", 0.01f);
+			reopenDailyMissions = false;
 		}
 	}
 
-	private void Leh() {
+	private void OpenDailyMissions() {
 		Press (6);
 	}
 
@@ -519,8 +519,7 @@ public class Mission : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("mission4Claimable", 1) == 1) {
 				state = "main";
 				if (Advertisement.IsReady (Ads.Unity_AdId) && Ads.useUnity) {
-					var options1 = new ShowOptions { resultCallback = HandleShowResult };
-					Advertisement.Show (Ads.Unity_AdId, options1);
+					Advertisement.Show (Ads.Unity_AdId, new ShowOptions { resultCallback = HandleShowResult });
 				} else {
 					PlayV4VCAd ();
 				}
@@ -560,27 +559,28 @@ public class Mission : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Indexes 0, 1, 2 and 11 open the guide canvas for that daily mission and set dailyMissionQ,
-	/// so returning reopens the daily panel. Index 10 starts the rewarded ad. The rest do nothing.
+	/// Indexes 0, 1, 2 and 11 open the guide canvas for that daily mission and set
+	/// reopenDailyMissions, so returning reopens the daily panel. Index 10 starts the rewarded ad.
+	/// The rest do nothing.
 	/// </summary>
 	public void DoIt(int index) {
 		switch (index) {
 		case 0:
 			el1 [0].enabled = true;
 			dailyMissions.enabled = false;
-			dailyMissionQ = true;
+			reopenDailyMissions = true;
 			mainMenu.mission = true;
 			break;
 		case 1:
 			el1 [1].enabled = true;
 			dailyMissions.enabled = false;
-			dailyMissionQ = true;
+			reopenDailyMissions = true;
 			mainMenu.mission = true;
 			break;
 		case 2:
 			el1 [2].enabled = true;
 			dailyMissions.enabled = false;
-			dailyMissionQ = true;
+			reopenDailyMissions = true;
 			mainMenu.mission = true;
 			break;
 		case 3:
@@ -603,8 +603,7 @@ public class Mission : MonoBehaviour {
 			if (PlayerPrefs.GetString ("daily10", "") != System.DateTime.Now.Date.ToString ()) {
 				state = "daily";
 				if (Advertisement.IsReady (Ads.Unity_AdId) && Ads.useUnity) {
-					var options1 = new ShowOptions { resultCallback = HandleShowResult };
-					Advertisement.Show (Ads.Unity_AdId, options1);
+					Advertisement.Show (Ads.Unity_AdId, new ShowOptions { resultCallback = HandleShowResult });
 				} else {
 					PlayV4VCAd ();
 				}
@@ -613,7 +612,7 @@ public class Mission : MonoBehaviour {
 		case 11:
 			el1 [3].enabled = true;
 			dailyMissions.enabled = false;
-			dailyMissionQ = true;
+			reopenDailyMissions = true;
 			mainMenu.mission = true;
 			break;
 		}
