@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 public class Mini2 : MonoBehaviour
 {
 
-    public enum j
+    public enum NumberKind
     {
         Natural,
         Rational,
@@ -18,7 +18,7 @@ public class Mini2 : MonoBehaviour
         Mix
     }
 
-    public j J;
+    public NumberKind J;
     public Canvas subCanvas;
     public Canvas mainCanvas;
     public Text starText, coinText, starsText, coinsText, heartText;
@@ -42,7 +42,7 @@ public class Mini2 : MonoBehaviour
     /// </summary>
     private static bool firstRun = true;
     private float n0, n1, r0, r1, r2, r3, p0, p1;
-    private int random, random1;
+    private int mixKind, questionKind;
 
     public void Shop()
     {
@@ -94,14 +94,14 @@ public class Mini2 : MonoBehaviour
 
         // Range(0, 3) yields Natural, Rational or Percentage, never Mix again, so the Mix cases in
         // Start and Press are not reached this way.
-        if (J == j.Mix)
+        if (J == NumberKind.Mix)
         {
-            J = (j)UnityEngine.Random.Range(0, 3);
+            J = (NumberKind)UnityEngine.Random.Range(0, 3);
         }
 
         // "which is larger? rational, natural or percentage"
-        random1 = UnityEngine.Random.Range(0, 2);
-        if (random1 == 0)
+        questionKind = UnityEngine.Random.Range(0, 2);
+        if (questionKind == 0)
         {
             question.text = "Which is Bigger?";
         }
@@ -115,18 +115,18 @@ public class Mini2 : MonoBehaviour
 
         switch (J)
         {
-            case j.Natural:
+            case NumberKind.Natural:
                 n0 = UnityEngine.Random.Range(0, i + 1);
-                nn1();
+                DrawSecondNatural();
 
                 a[0].text = string.Empty + n0;
                 a[1].text = string.Empty + n1;
                 break;
-            case j.Rational:
+            case NumberKind.Rational:
                 // The denominators r1 and r3 start at 1, so the divisions in Press never divide by
                 // zero.
                 r0 = UnityEngine.Random.Range(1, i + 1); // 0 < r0 <= i
-                rn1();
+                DrawFirstDenominator();
 
                 // The second fraction is redrawn until its value differs from the first, so equal
                 // fractions such as 2/4 and 1/2 never leave both answers wrong.
@@ -140,20 +140,20 @@ public class Mini2 : MonoBehaviour
                 a[0].text = (int)r0 + "/" + (int)r1;
                 a[1].text = (int)r2 + "/" + (int)r3;
                 break;
-            case j.Percentage:
+            case NumberKind.Percentage:
                 p0 = UnityEngine.Random.Range(1, 100);
-                pn1();
+                DrawSecondPercentage();
 
                 a[0].text = p0 + "%";
                 a[1].text = p1 + "%";
                 break;
-            case j.Mix:
-                random = UnityEngine.Random.Range(0, 3); //choosing which two kinds of numbers are compared
-                switch (random)
+            case NumberKind.Mix:
+                mixKind = UnityEngine.Random.Range(0, 3); //choosing which two kinds of numbers are compared
+                switch (mixKind)
                 {
                     case 0:
                         r0 = UnityEngine.Random.Range(0, i + 1);
-                        rn1();
+                        DrawFirstDenominator();
                         a[0].text = (int)r0 + "/" + (int)r1;
 
                         p1 = UnityEngine.Random.Range(1, 100);
@@ -162,7 +162,7 @@ public class Mini2 : MonoBehaviour
                         break;
                     case 1:
                         r0 = UnityEngine.Random.Range(1, i + 1);
-                        rn1();
+                        DrawFirstDenominator();
                         a[0].text = (int)r0 + "/" + (int)r1;
 
                         n1 = UnityEngine.Random.Range(0, i + 1);
@@ -184,12 +184,12 @@ public class Mini2 : MonoBehaviour
     /// This redraws until r1 differs from r0, so the first fraction is never n/n. With i = 1 the
     /// only value is 1, and r0 = 1 would recurse forever.
     /// </summary>
-    private void rn1()
+    private void DrawFirstDenominator()
     {
         r1 = UnityEngine.Random.Range(1, i + 1);
         if (r1 == r0)
         {
-            rn1();
+            DrawFirstDenominator();
         }
     }
 
@@ -198,12 +198,12 @@ public class Mini2 : MonoBehaviour
     /// This redraws until the two naturals differ, so equal values never leave both answers wrong.
     /// When n0 is 0 the first draw already differs.
     /// </summary>
-    private void nn1()
+    private void DrawSecondNatural()
     {
         n1 = UnityEngine.Random.Range(1, i + 1);
         if (n1 == n0)
         {
-            nn1();
+            DrawSecondNatural();
         }
     }
 
@@ -211,12 +211,12 @@ public class Mini2 : MonoBehaviour
     /// <summary>
     /// Percentages run 1..99 and this redraws so the two always differ.
     /// </summary>
-    private void pn1()
+    private void DrawSecondPercentage()
     {
         p1 = UnityEngine.Random.Range(1, 100);
         if (p1 == p0)
         {
-            pn1();
+            DrawSecondPercentage();
         }
     }
 
@@ -226,11 +226,11 @@ public class Mini2 : MonoBehaviour
         {
             GetComponent<AudioSource>().clip = clickClip;
             GetComponent<AudioSource>().Play();
-            if (random1 == 0)
+            if (questionKind == 0)
             {
                 switch (J)
                 {
-                    case j.Natural:
+                    case NumberKind.Natural:
                         // Equal values satisfy neither condition, so any press loses.
                         if ((index == 0 && n0 > n1) || (index == 1 && n0 < n1))
                         {
@@ -241,7 +241,7 @@ public class Mini2 : MonoBehaviour
                             StartCoroutine(_Lose());
                         }
                         break;
-                    case j.Rational:
+                    case NumberKind.Rational:
                         if ((index == 0 && r0 / r1 > r2 / r3) || (index == 1 && r0 / r1 < r2 / r3))
                         {
                             _Win();
@@ -251,7 +251,7 @@ public class Mini2 : MonoBehaviour
                             StartCoroutine(_Lose());
                         }
                         break;
-                    case j.Percentage:
+                    case NumberKind.Percentage:
                         if ((index == 0 && p0 > p1) || (index == 1 && p0 < p1))
                         {
                             _Win();
@@ -261,8 +261,8 @@ public class Mini2 : MonoBehaviour
                             StartCoroutine(_Lose());
                         }
                         break;
-                    case j.Mix:
-                        switch (random)
+                    case NumberKind.Mix:
+                        switch (mixKind)
                         {
                             case 0:
                                 // A percentage is compared as a fraction of 100. Example: 1/4 =
@@ -304,7 +304,7 @@ public class Mini2 : MonoBehaviour
             {
                 switch (J)
                 {
-                    case j.Natural:
+                    case NumberKind.Natural:
                         if ((index == 0 && n0 < n1) || (index == 1 && n0 > n1))
                         {
                             _Win();
@@ -314,7 +314,7 @@ public class Mini2 : MonoBehaviour
                             StartCoroutine(_Lose());
                         }
                         break;
-                    case j.Rational:
+                    case NumberKind.Rational:
                         if ((index == 0 && r0 / r1 < r2 / r3) || (index == 1 && r0 / r1 > r2 / r3))
                         {
                             _Win();
@@ -324,7 +324,7 @@ public class Mini2 : MonoBehaviour
                             StartCoroutine(_Lose());
                         }
                         break;
-                    case j.Percentage:
+                    case NumberKind.Percentage:
                         if ((index == 0 && p0 < p1) || (index == 1 && p0 > p1))
                         {
                             _Win();
@@ -334,8 +334,8 @@ public class Mini2 : MonoBehaviour
                             StartCoroutine(_Lose());
                         }
                         break;
-                    case j.Mix:
-                        switch (random)
+                    case NumberKind.Mix:
+                        switch (mixKind)
                         {
                             case 0:
                                 if ((index == 0 && r0 / r1 < p1 / 100f) || (index == 1 && r0 / r1 > p1 / 100f))
