@@ -7,8 +7,8 @@ using UnityEngine.UI;
 public class Mini3 : MonoBehaviour
 {
     /// <summary>
-    /// Both mini-games in this file share the same intro, timer, win and lose flow; only the
-    /// question differs.
+    /// Every mini-game shares the same intro, timer, win and lose flow; only the question
+    /// differs.
     /// </summary>
     public Canvas subCanvas, mainCanvas;
     public Text starText, coinText, starsText, coinsText, heartText;
@@ -22,7 +22,7 @@ public class Mini3 : MonoBehaviour
     /// </summary>
     private static bool firstRun = true;
     private enum Possibility { Real0, Real1, Real2, Random, Plus, Difference, Multiplication };
-    private Possibility psblty;
+    private Possibility possibility;
     public int i = 9;
     public float k = 10;
     public Slider timerSlider;
@@ -115,7 +115,7 @@ public class Mini3 : MonoBehaviour
         // All seven cases are possible. Real0, Real1 and Real2 all show the true answer, so a
         // correct statement comes up at least 3 times in 7, and more often when a wrong case
         // happens to match it.
-        psblty = (Possibility)UnityEngine.Random.Range(0, 7);
+        possibility = (Possibility)UnityEngine.Random.Range(0, 7);
         switch (j)
         {
             case Sign.Addition:
@@ -124,7 +124,7 @@ public class Mini3 : MonoBehaviour
                 secondNumber = UnityEngine.Random.Range(1, i + 1);
                 realAnswer = firstNumber + secondNumber;
                 realAnswer1 = firstNumber + secondNumber;
-                switch (psblty)
+                switch (possibility)
                 {
                     case Possibility.Real0:
                     case Possibility.Real1:
@@ -156,7 +156,7 @@ public class Mini3 : MonoBehaviour
                 secondNumber = UnityEngine.Random.Range(1, firstNumber);
                 realAnswer = firstNumber - secondNumber;
                 realAnswer1 = firstNumber - secondNumber;
-                switch (psblty)
+                switch (possibility)
                 {
                     case Possibility.Real0:
                     case Possibility.Real1:
@@ -187,7 +187,7 @@ public class Mini3 : MonoBehaviour
                 secondNumber = UnityEngine.Random.Range(2, i + 1);
                 realAnswer = firstNumber * secondNumber;
                 realAnswer1 = firstNumber * secondNumber;
-                switch (psblty)
+                switch (possibility)
                 {
                     case Possibility.Real0:
                     case Possibility.Real1:
@@ -220,7 +220,7 @@ public class Mini3 : MonoBehaviour
                 secondNumber = UnityEngine.Random.Range(1, i + 1);
                 realAnswer = firstNumber;
                 realAnswer1 = secondNumber;
-                switch (psblty)
+                switch (possibility)
                 {
                     case Possibility.Real0:
                     case Possibility.Real1:
@@ -305,11 +305,10 @@ public class Mini3 : MonoBehaviour
     {
         PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin", 0) + 10);
         coinsText.text = "+10";
-        int starUp = UnityEngine.Random.Range(0, 5);
-        if (starUp == 0)
+        if (UnityEngine.Random.Range(0, 5) == 0)
         {
             PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star", 0) + 1);
-            starsText.text = "+" + 1;
+            starsText.text = "+1";
         }
 
         GetComponent<AudioSource>().clip = winClip;
@@ -342,7 +341,7 @@ public class Mini3 : MonoBehaviour
         else if (PlayerPrefs.GetInt("heart", 5) == 1)
         {
             PlayerPrefs.SetInt("heart", PlayerPrefs.GetInt("heart", 5) - 1);
-            scoreText.text = "Game Over" + "\nNeed Hearts to play more";
+            scoreText.text = "Game Over\nNeed Hearts to play more";
             restartButton.GetComponentInChildren<Text>().text = "Go to Shop";
             GameObject.Find("MusicBox").GetComponent<AudioSource>().clip = gameOverClip;
             GameObject.Find("MusicBox").GetComponent<AudioSource>().Play();
