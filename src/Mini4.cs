@@ -22,12 +22,12 @@ public class Mini4 : MonoBehaviour
     public GameObject restartButton;
     private int winCount;
     public GameObject[] number = new GameObject[12];
-    private int[] temp0 = new int[6], temp1 = new int[6], temp2 = new int[12];
+    private int[] drawn = new int[6], shuffled = new int[6], cards = new int[12];
     /// <summary>
-    /// tempx == -1 means no card is open. Otherwise tempx holds the open card's value and tempy its
-    /// index.
+    /// openValue == -1 means no card is open. Otherwise openValue holds the open card's value and
+    /// openIndex its index.
     /// </summary>
-    private int tempy = -1, tempx = -1;
+    private int openIndex = -1, openValue = -1;
     public AudioClip winClip, loseClip, clickClip, gameOverClip;
     private bool canPress = false;
     public Text infoText;
@@ -90,11 +90,10 @@ public class Mini4 : MonoBehaviour
     {
         PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin", 0) + 10);
         coinsText.text = "+10";
-        int starUp = Random.Range(0, 5);
-        if (starUp == 0)
+        if (Random.Range(0, 5) == 0)
         {
             PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star", 0) + 1);
-            starsText.text = "+" + 1;
+            starsText.text = "+1";
         }
         k = 0;
         timerSlider.value = 0;
@@ -120,7 +119,7 @@ public class Mini4 : MonoBehaviour
         else if (PlayerPrefs.GetInt("heart", 5) == 1)
         {
             PlayerPrefs.SetInt("heart", PlayerPrefs.GetInt("heart", 5) - 1);
-            scoreText.text = "Game Over" + "\nNeed Hearts to play more";
+            scoreText.text = "Game Over\nNeed Hearts to play more";
             restartButton.GetComponentInChildren<Text>().text = "Go to Shop";
             GameObject.Find("MusicBox").GetComponent<AudioSource>().clip = gameOverClip;
             GameObject.Find("MusicBox").GetComponent<AudioSource>().Play();
@@ -145,7 +144,7 @@ public class Mini4 : MonoBehaviour
         GetComponent<AudioSource>().Play();
         // Clears the open card so the next press starts a new pair. After six matches every pair
         // is found.
-        tempx = -1; tempy = -1;
+        openValue = -1; openIndex = -1;
         winCount += 1;
         if (winCount == 6)
             _Win();
@@ -155,16 +154,16 @@ public class Mini4 : MonoBehaviour
     {
         GetComponent<AudioSource>().clip = loseClip;
         GetComponent<AudioSource>().Play();
-        // tempy is cleared before the wait, so the first card's index is copied to turn it back
-        // over afterwards.
-        int ttempy = tempy;
-        tempy = -1;
-        tempx = -1;
+        // openIndex is cleared before the wait, so the first card's index is copied to turn it
+        // back over afterwards.
+        int firstIndex = openIndex;
+        openIndex = -1;
+        openValue = -1;
         yield return new WaitForSeconds(j / 2);
         number[index].GetComponent<Button>().interactable = true;
         number[index].GetComponentInChildren<Text>().text = "?";
-        number[ttempy].GetComponent<Button>().interactable = true;
-        number[ttempy].GetComponentInChildren<Text>().text = "?";
+        number[firstIndex].GetComponent<Button>().interactable = true;
+        number[firstIndex].GetComponentInChildren<Text>().text = "?";
     }
     public void Reload()
     {
@@ -184,33 +183,33 @@ public class Mini4 : MonoBehaviour
     }
 
     /// <summary>
-    /// temp0 takes six distinct values from 0..I, and temp1 is the same six in shuffled order.
-    /// temp2 therefore holds each value exactly twice: buttons 0-5 in draw order and 6-11 shuffled.
+    /// drawn takes six distinct values from 0..I, and shuffled is the same six in shuffled order.
+    /// cards therefore holds each value exactly twice: buttons 0-5 in draw order and 6-11 shuffled.
     /// </summary>
     private void Populate()
     {
-        List<int> tempN = new List<int>(), list = new List<int>();
+        List<int> pool = new List<int>(), list = new List<int>();
 
-        for (int a = 0; a <= I; a++) { tempN.Add(a); }
-        for (int a = 0; a < 6; a++)
+        for (int a = 0; a <= I; a++) { pool.Add(a); }
+        for (int a = 0; a < drawn.Length; a++)
         {
-            int t = Random.Range(0, tempN.Count);
-            temp0[a] = tempN[t];
-            tempN.RemoveAt(t);
+            int t = Random.Range(0, pool.Count);
+            drawn[a] = pool[t];
+            pool.RemoveAt(t);
         }
-        for (int a = 0; a < temp0.Length; a++) { list.Add(temp0[a]); }
-        for (int a = 0; a < 6; a++)
+        for (int a = 0; a < drawn.Length; a++) { list.Add(drawn[a]); }
+        for (int a = 0; a < shuffled.Length; a++)
         {
             int t = Random.Range(0, list.Count);
-            temp1[a] = list[t];
+            shuffled[a] = list[t];
             list.RemoveAt(t);
         }
         for (int a = 0; a < 6; a++)
         {
-            temp2[a] = temp0[a];
-            temp2[a + 6] = temp1[a];
+            cards[a] = drawn[a];
+            cards[a + 6] = shuffled[a];
         }
-        for (int a = 0; a < 12; a++) { number[a].GetComponentInChildren<Text>().text = temp2[a].ToString(); }
+        for (int a = 0; a < cards.Length; a++) { number[a].GetComponentInChildren<Text>().text = cards[a].ToString(); }
     }
 
     private void Start()
@@ -243,15 +242,15 @@ public class Mini4 : MonoBehaviour
             // Disabling the pressed button keeps the same card from being chosen as both halves of
             // a pair.
             number[index].GetComponent<Button>().interactable = false;
-            number[index].GetComponentInChildren<Text>().text = temp2[index].ToString();
-            if (tempx == -1)
+            number[index].GetComponentInChildren<Text>().text = cards[index].ToString();
+            if (openValue == -1)
             {
-                tempy = index;
-                // Reads back the text just set from temp2, so the stored value is that card's
+                openIndex = index;
+                // Reads back the text just set from cards, so the stored value is that card's
                 // number.
-                tempx = int.Parse(number[index].GetComponentInChildren<Text>().text);
+                openValue = int.Parse(number[index].GetComponentInChildren<Text>().text);
             }
-            else if (tempx == int.Parse(number[index].GetComponentInChildren<Text>().text))
+            else if (openValue == int.Parse(number[index].GetComponentInChildren<Text>().text))
             {
                 Win();
                 // Blocks presses for j / 2 seconds after a match; ReLive lifts the block unless the
