@@ -69,7 +69,7 @@ public class Mini5 : MonoBehaviour
 
         // 240 steps of 0.5 units with a 0.01 s wait each, so the text floats for at least 2.4
         // seconds before it resets.
-        for (int i = 0; i < (float)60 * 4; i++)
+        for (int i = 0; i < 240; i++)
         {
             infoText.transform.Translate(0, 0.5f, 0);
             yield return new WaitForSeconds(0.01f);
