@@ -34,7 +34,7 @@ public class Mini6 : MonoBehaviour
     /// <summary>
     /// Denominators, matched by index to number; used only in Fraction rounds.
     /// </summary>
-    private List<int> number1 = new List<int>();
+    private List<int> denominators = new List<int>();
     public AudioClip winClip, loseClip, clickClip, gameOverClip;
 
     public Text infoText;
@@ -62,7 +62,7 @@ public class Mini6 : MonoBehaviour
         infoText.text = info;
         infoText.fontSize = 32;
 
-        for (int i = 0; i < (float)60 * 4; i++)
+        for (int i = 0; i < 240; i++)
         {
             infoText.transform.Translate(0, 0.5f, 0);
             yield return new WaitForSeconds(0.01f);
@@ -163,25 +163,25 @@ public class Mini6 : MonoBehaviour
                 // Sorts the rounded fraction values, then writes each slot with every fraction
                 // whose rounded value matches; if two fractions round to the same value, the last
                 // one found fills that slot.
-                List<double> ss = new List<double>();
-                ss.Add(Math.Round((double)number[0] / (double)number1[0], 2));
-                ss.Add(Math.Round((double)number[1] / (double)number1[1], 2));
-                ss.Add(Math.Round((double)number[2] / (double)number1[2], 2));
-                ss.Sort();
+                List<double> sorted = new List<double>();
+                sorted.Add(Math.Round((double)number[0] / denominators[0], 2));
+                sorted.Add(Math.Round((double)number[1] / denominators[1], 2));
+                sorted.Add(Math.Round((double)number[2] / denominators[2], 2));
+                sorted.Sort();
                 for (int i = 0; i < 3; i++)
                 {
-                    if (Math.Round((double)number[i] / (double)number1[i], 2).ToString() == ss[0].ToString())
-                        s[0].text = number[i] + "/" + number1[i];
+                    if (Math.Round((double)number[i] / denominators[i], 2).ToString() == sorted[0].ToString())
+                        s[0].text = number[i] + "/" + denominators[i];
                 }
                 for (int i = 0; i < 3; i++)
                 {
-                    if (Math.Round((double)number[i] / (double)number1[i], 2).ToString() == ss[1].ToString())
-                        s[1].text = number[i] + "/" + number1[i];
+                    if (Math.Round((double)number[i] / denominators[i], 2).ToString() == sorted[1].ToString())
+                        s[1].text = number[i] + "/" + denominators[i];
                 }
                 for (int i = 0; i < 3; i++)
                 {
-                    if (Math.Round((double)number[i] / (double)number1[i], 2).ToString() == ss[2].ToString())
-                        s[2].text = number[i] + "/" + number1[i];
+                    if (Math.Round((double)number[i] / denominators[i], 2).ToString() == sorted[2].ToString())
+                        s[2].text = number[i] + "/" + denominators[i];
                 }
                 n[0].text = " ";
                 n[1].text = " ";
@@ -249,15 +249,15 @@ public class Mini6 : MonoBehaviour
             case Type.Fraction:
                 // Fraction answers are compared by value rounded to 2 places, so equivalent
                 // fractions such as 1/2 and 2/4 can sit in either order.
-                List<float> ss = new List<float>();
-                ss.Add((float)Math.Round((double)((float)number[0] / (float)number1[0]), 2));
-                ss.Add((float)Math.Round((double)((float)number[1] / (float)number1[1]), 2));
-                ss.Add((float)Math.Round((double)((float)number[2] / (float)number1[2]), 2));
-                ss.Sort();
+                List<float> sorted = new List<float>();
+                sorted.Add((float)Math.Round((float)number[0] / denominators[0], 2));
+                sorted.Add((float)Math.Round((float)number[1] / denominators[1], 2));
+                sorted.Add((float)Math.Round((float)number[2] / denominators[2], 2));
+                sorted.Sort();
 
-                if (GetFloat(s[0].text) == ss[0])
-                    if (GetFloat(s[1].text) == ss[1])
-                        if (GetFloat(s[2].text) == ss[2])
+                if (GetFloat(s[0].text) == sorted[0])
+                    if (GetFloat(s[1].text) == sorted[1])
+                        if (GetFloat(s[2].text) == sorted[2])
                             _Win();
                         else _Lose();
                     else { _Lose(); }
@@ -281,35 +281,33 @@ public class Mini6 : MonoBehaviour
     /// </summary>
     float GetFloat(string frac)
     {
-        int i = frac.IndexOf("/");
+        int slash = frac.IndexOf("/");
 
-        int j = int.Parse(frac.Substring(0, i));
-        int k = int.Parse(frac.Substring(i + 1, frac.Length - i - 1));
+        int numerator = int.Parse(frac.Substring(0, slash));
+        int denominator = int.Parse(frac.Substring(slash + 1, frac.Length - slash - 1));
 
-        float fin = (float)System.Math.Round((double)((float)j / (float)k), 2);
-
-        return fin;
+        return (float)Math.Round((float)numerator / denominator, 2);
     }
 
     void Generate(Type t)
     {
-        List<int> numbers = new List<int>();
-        List<int> numbers1 = new List<int>();
+        List<int> pool = new List<int>();
+        List<int> denominatorPool = new List<int>();
 
         switch (t)
         {
             case Type.Simple:
                 for (int i = 0; i <= I; i++)
                 {
-                    numbers.Add(i);
+                    pool.Add(i);
                 }
 
                 // Draws without replacement, so the three values always differ.
                 for (int j = 0; j < 3; j++)
                 {
-                    int rand = UnityEngine.Random.Range(0, numbers.Count);
-                    number.Add(numbers[rand]);
-                    numbers.RemoveAt(rand);
+                    int rand = UnityEngine.Random.Range(0, pool.Count);
+                    number.Add(pool[rand]);
+                    pool.RemoveAt(rand);
                 }
 
                 for (int i = 0; i < 3; i++)
@@ -321,34 +319,34 @@ public class Mini6 : MonoBehaviour
             case Type.Fraction:
                 for (int i = 0; i <= I; i++)
                 {
-                    numbers.Add(i);
+                    pool.Add(i);
                 }
 
                 for (int j = 0; j < 3; j++)
                 {
-                    int rand = UnityEngine.Random.Range(0, numbers.Count);
-                    number.Add(numbers[rand]);
+                    int rand = UnityEngine.Random.Range(0, pool.Count);
+                    number.Add(pool[rand]);
 
-                    numbers.RemoveAt(rand);
+                    pool.RemoveAt(rand);
                 }
 
                 // Denominators start at 1 so there is no division by zero; numerators may be 0.
                 for (int i = 1; i <= I; i++)
                 {
-                    numbers1.Add(i);
+                    denominatorPool.Add(i);
                 }
 
                 for (int j = 0; j < 3; j++)
                 {
-                    int rand = UnityEngine.Random.Range(0, numbers1.Count);
-                    number1.Add(numbers1[rand]);
+                    int rand = UnityEngine.Random.Range(0, denominatorPool.Count);
+                    denominators.Add(denominatorPool[rand]);
 
-                    numbers1.RemoveAt(rand);
+                    denominatorPool.RemoveAt(rand);
                 }
 
                 for (int i = 0; i < 3; i++)
                 {
-                    n[i].text = "" + number[i] + "/" + number1[i];
+                    n[i].text = "" + number[i] + "/" + denominators[i];
                 }
 
                 break;
@@ -357,15 +355,15 @@ public class Mini6 : MonoBehaviour
                 // Percentages from 0 to j inclusive.
                 for (int i = 0; i < j + 1; i++)
                 {
-                    numbers.Add(i);
+                    pool.Add(i);
                 }
 
                 for (int j = 0; j < 3; j++)
                 {
-                    int rand = UnityEngine.Random.Range(0, numbers.Count);
-                    number.Add(numbers[rand]);
+                    int rand = UnityEngine.Random.Range(0, pool.Count);
+                    number.Add(pool[rand]);
 
-                    numbers.RemoveAt(rand);
+                    pool.RemoveAt(rand);
                 }
 
                 for (int i = 0; i < 3; i++)
