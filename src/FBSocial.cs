@@ -65,18 +65,18 @@ public class FBSocial : MonoBehaviour
 		if (FB.IsLoggedIn) {
 			// Takes only the first key's value, which assumes the requested field is listed first
 			// in the response.
-			FB.API ("/me?fields=name", HttpMethod.GET, delegate (IGraphResult resulto) {
-				if (resulto.ResultDictionary != null) {
-					foreach (string key in resulto.ResultDictionary.Keys) {
-						uN.text = resulto.ResultDictionary [key].ToString();
+			FB.API ("/me?fields=name", HttpMethod.GET, delegate (IGraphResult graphResult) {
+				if (graphResult.ResultDictionary != null) {
+					foreach (string key in graphResult.ResultDictionary.Keys) {
+						uN.text = graphResult.ResultDictionary [key].ToString();
 						break;
 					}
 				}
 			});
-			FB.API ("/me?fields=gender", HttpMethod.GET, delegate (IGraphResult resulto) {
-				if (resulto.ResultDictionary != null) {
-					foreach (string key in resulto.ResultDictionary.Keys) {
-						g.text = resulto.ResultDictionary [key].ToString();
+			FB.API ("/me?fields=gender", HttpMethod.GET, delegate (IGraphResult graphResult) {
+				if (graphResult.ResultDictionary != null) {
+					foreach (string key in graphResult.ResultDictionary.Keys) {
+						g.text = graphResult.ResultDictionary [key].ToString();
 						break;
 					}
 				}
@@ -89,11 +89,11 @@ public class FBSocial : MonoBehaviour
 	IEnumerator LoadPicture()
 	{
 		// Needs a current access token; this coroutine is started only after a successful login.
-		WWW url = new WWW("https://graph.facebook.com/" + AccessToken.CurrentAccessToken.UserId + "/picture?type=large&access_token=" + AccessToken.CurrentAccessToken.TokenString);
-		Texture2D sprite = new Texture2D (100, 100, TextureFormat.DXT1, false);
-		yield return url;
-		url.LoadImageIntoTexture (sprite);
-		pP.texture = sprite;
+		WWW request = new WWW("https://graph.facebook.com/" + AccessToken.CurrentAccessToken.UserId + "/picture?type=large&access_token=" + AccessToken.CurrentAccessToken.TokenString);
+		Texture2D picture = new Texture2D (100, 100, TextureFormat.DXT1, false);
+		yield return request;
+		request.LoadImageIntoTexture (picture);
+		pP.texture = picture;
 		// Shows the middle 66% of the width from 17%, trimming 17% from each side.
 		pP.uvRect = new Rect (0.17f, 0, 0.66f, 1f);
 	}
@@ -116,10 +116,10 @@ public class FBSocial : MonoBehaviour
 		);
 	}
 
-	void ShareCallback (IShareResult resulto) {
-		if (resulto.Cancelled || !String.IsNullOrEmpty(resulto.Error))
+	void ShareCallback (IShareResult result) {
+		if (result.Cancelled || !String.IsNullOrEmpty(result.Error))
 		{
-			Debug.LogWarning("ShareLink Error: "+resulto.Error);
+			Debug.LogWarning("ShareLink Error: "+result.Error);
 		}
 	}
 
