@@ -32,7 +32,7 @@ public class Bonus : MonoBehaviour {
 	public AudioClip[] buttonAudio;
 	public Sprite dimmed, lighted;
 	public Canvas playCanvas, mainCanvas, winCanvas, loseCanvas;
-	private int i = 0;
+	private int step = 0;
 	private bool lost = false;
 
 	public void Back()
@@ -97,10 +97,10 @@ public class Bonus : MonoBehaviour {
 		if (IsInvoking ("Computer"))
 			return;
 		Press (index);
-		if (index != order [i])
+		if (index != order [step])
 			lost = true;
-		i++;
-		if (i == level + 1)
+		step++;
+		if (step == level + 1)
 			if (lost)
 				StartCoroutine (_Lose ());	
 			else
@@ -134,16 +134,16 @@ public class Bonus : MonoBehaviour {
 
 	/// <summary>
 	/// Plays one step every 0.5 s, stopping at the first -1 or the end of the array. It then resets
-	/// i to 0 so Validate counts the player's presses from the first step.
+	/// step to 0 so Validate counts the player's presses from the first step.
 	/// </summary>
 	void Computer()
 	{
-		Press (order[i]);
-		i++;
-		if (i < order.Length && order [i] != -1) {
+		Press (order[step]);
+		step++;
+		if (step < order.Length && order [step] != -1) {
 			Invoke ("Computer", 0.5f);
 		} else {
-			i = 0;
+			step = 0;
 		}
 	}
 
@@ -190,7 +190,7 @@ public class Bonus : MonoBehaviour {
 			PlayerPrefs.SetInt ("bonusLevel", level);
 
 		}
-		// Reloading resets instance state (order, i, lost), while the static level, points and
+		// Reloading resets instance state (order, step, lost), while the static level, points and
 		// first carry over.
 		SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
 	}
