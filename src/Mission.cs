@@ -251,6 +251,10 @@ public class Mission : MonoBehaviour {
 		Press (6);
 	}
 
+	private void OnDestroy() {
+		Vungle.onAdFinishedEvent -= onAdFinishedEvent;
+	}
+
 	/// <summary>
 	/// Shows the AdColony rewarded video when its zone has one ready, otherwise a Vungle ad.
 	/// Callers fall through to this only when the Unity ad is not ready or Unity is turned off.

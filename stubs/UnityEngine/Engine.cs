@@ -203,7 +203,7 @@ namespace UnityEngine
                 m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
             if (m == null)
             {
-                if (method != "Awake" && method != "Start")
+                if (method != "Awake" && method != "Start" && method != "OnDestroy")
                     Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + method + " couldn't be called.");
                 return;
             }

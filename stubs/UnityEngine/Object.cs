@@ -11,7 +11,7 @@ namespace UnityEngine
         public virtual string name { get; set; }
         internal bool destroyed;
 
-        /// <summary>The object goes at once, with its invokes and coroutines; null does nothing.</summary>
+        /// <summary>The object goes at once, with its invokes and coroutines, after each MonoBehaviour's OnDestroy; null does nothing.</summary>
         public static void Destroy(Object obj)
         {
             if (obj == null || obj.destroyed)
@@ -20,6 +20,8 @@ namespace UnityEngine
                 go.DestroyTree();
             else if (obj is Component c)
             {
+                if (c is MonoBehaviour mb)
+                    Engine.Call(mb, "OnDestroy");
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
@@ -108,6 +110,9 @@ namespace UnityEngine
         {
             foreach (Transform child in transform.children.ToArray())
                 child.gameObject.DestroyTree();
+            foreach (Component c in components)
+                if (c is MonoBehaviour mb)
+                    Engine.Call(mb, "OnDestroy");
             destroyed = true;
             foreach (Component c in components)
                 c.destroyed = true;

@@ -238,7 +238,7 @@ public class MissionTests
     public void VungleAdWithNoMissionWaitingGivesShopsHeart()
     {
         using var s = new Session("Menu");
-        s.Run("set Ads.useUnity false", "set Ads.useAdColony false", "click Mission.PlayV4VCAd");
+        s.Run("set Ads.useUnity false", "set Ads.useAdColony false", "click mainMenu.Canv 6", "click mainMenu.Back 0", "click mainMenu.Canv 6", "click Mission.PlayV4VCAd");
         Assert.Equal(6, Session.Int("heart"));
     }
 }
