@@ -111,11 +111,12 @@ namespace UnityEngine
             foreach (Transform child in transform.children.ToArray())
                 child.gameObject.DestroyTree();
             foreach (Component c in components)
+            {
                 if (c is MonoBehaviour mb)
                     Engine.Call(mb, "OnDestroy");
-            destroyed = true;
-            foreach (Component c in components)
                 c.destroyed = true;
+            }
+            destroyed = true;
             Engine.objects.Remove(this);
         }
     }
